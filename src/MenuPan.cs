@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class MenuPan : MonoBehaviour {
+  public Vector3 targetPosition = new Vector3(10f,0,-10);
+
+  void Start () {}
+
+  void FixedUpdate () {
+
+    //sets position to move slowly to the right forever
+    Vector3 Position = new Vector3(transform.position.x+.005f,0,-10);
+    transform.position = Position;
+  }
+}
