@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public interface Interactive
+{
+	void Interact();
+	void Interact(GameObject gameObject);
+}

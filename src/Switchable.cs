@@ -1,0 +1,6 @@
+public interface Switchable
+{
+	void SwitchOn();
+	void SwitchOff();
+	void SwitchToggle();
+}
