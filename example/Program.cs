@@ -64,6 +64,13 @@ public static class Scenes
 		Make("Menu", null, typeof(BackToMenu));
 	}
 
+	// Runs frames at 60 a second.
+	public static void Wait(float seconds)
+	{
+		for (int i = 0; i < seconds * 60; i++)
+			Engine.Step(1f / 60);
+	}
+
 	public static void Main()
 	{
 		Application.LoadLevel("titles");
@@ -91,8 +98,7 @@ public static class Scenes
 					Input.held.Remove(w[1]);
 					break;
 				case "wait":
-					for (int i = 0; i < float.Parse(w[1]) * 60; i++)
-						Engine.Step(1f / 60);
+					Wait(float.Parse(w[1]));
 					break;
 				case "show":
 					foreach (GameObject o in Engine.objects.Where(o => o.activeInHierarchy))

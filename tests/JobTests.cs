@@ -17,12 +17,6 @@ public class JobTests
 		return GameObject.Find("Player");
 	}
 
-	static void Run(float seconds)
-	{
-		for (int i = 0; i < seconds * 60; i++)
-			Engine.Step(1f / 60);
-	}
-
 	static T Get<T>(string name)
 	{
 		return GameObject.Find(name).GetComponent<T>();
@@ -97,12 +91,12 @@ public class JobTests
 		Assert.Equal("Press E to stand", Label.text);
 		Input.held.Add("Horizontal");
 		Input.held.Add("Fire1");
-		Run(0.9f);
+		Scenes.Wait(0.9f);
 		Assert.Equal(new[] { "Resurrect" }, human.triggers);
 		Assert.True(human.bools["Scripted"]);
 		Assert.Equal(0f, player.transform.position.x);
 		Assert.True(Label.color.a <= 0f);
-		Run(0.2f);
+		Scenes.Wait(0.2f);
 		Assert.False(human.bools["Scripted"]);
 		Assert.True(player.GetComponent<PlayerMovement>().enabled);
 		Assert.True(player.transform.position.x > 0f);
@@ -115,10 +109,10 @@ public class JobTests
 		Hint.ShowHint("hello");
 		Assert.Equal("hello", Label.text);
 		Assert.Equal(0f, Label.color.a);
-		Run(2f / 60);
+		Scenes.Wait(2f / 60);
 		Assert.Equal(.1f, Label.color.a, 5);
 		Hint.HideHint();
-		Run(1f / 60);
+		Scenes.Wait(1f / 60);
 		Assert.Equal(.05f, Label.color.a, 5);
 	}
 
@@ -128,9 +122,9 @@ public class JobTests
 		Load("test1");
 		GameObject.Find("ProximityHint").SendMessage("OnTriggerEnter2D", Get<Collider2D>("Player"));
 		Assert.Equal("Use the switch", Label.text);
-		Run(1.9f);
+		Scenes.Wait(1.9f);
 		Assert.True(Label.color.a >= 1f);
-		Run(0.5f);
+		Scenes.Wait(0.5f);
 		Assert.True(Label.color.a <= 0f);
 	}
 
@@ -304,7 +298,7 @@ public class JobTests
 		Vector3 p = shake.transform.position;
 		Assert.InRange(p.x * p.x + p.y * p.y + p.z * p.z, 1e-12f, .49f + 1e-5f);
 		player.transform.position = new Vector3(3f, 1f, 0f);
-		Run(1.1f);
+		Scenes.Wait(1.1f);
 		Assert.Equal(0f, shake.shake);
 		Assert.Equal("(3, 1, 0)", shake.transform.position.ToString());
 	}
