@@ -11,17 +11,15 @@ public class Hint : MonoBehaviour {
   void Update () {
     // Show/Hide Hints smoothly
     if (hint.color.a < 1 && !hide) { //Show Hint
-      Color tempColor = new Color(hint.color.r,
+      hint.color = new Color(hint.color.r,
                                     hint.color.g,
                                     hint.color.b,
                                     hint.color.a+.05f);
-      hint.color = tempColor;
     } else if (hint.color.a > 0 && hide) { //Hide Hint
-      Color tempColor = new Color(hint.color.r,
+      hint.color = new Color(hint.color.r,
                                     hint.color.g,
                                     hint.color.b,
                                     hint.color.a-.05f);
-      hint.color = tempColor;
     }
   }
 
