@@ -8,7 +8,6 @@ public class MenuPan : MonoBehaviour {
   void FixedUpdate () {
 
     //sets position to move slowly to the right forever
-    Vector3 Position = new Vector3(transform.position.x+.005f,0,-10);
-    transform.position = Position;
+    transform.position = new Vector3(transform.position.x+.005f,0,-10);
   }
 }
