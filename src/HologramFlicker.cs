@@ -6,6 +6,6 @@ public class HologramFlicker : MonoBehaviour {
 
   void FixedUpdate() {
     // Offset starts from the origin each step, so jitter never drifts; the radius is level/100.
-    transform.localPosition = new Vector3(0f,0f,0f) + Random.insideUnitSphere * (level * 0.01f); //Creates a subtle flickering effect for the hologram cameras
+    transform.localPosition = Vector3.zero + Random.insideUnitSphere * (level * 0.01f); //Creates a subtle flickering effect for the hologram cameras
   }
 }
